@@ -4,6 +4,7 @@ namespace Exit
     using System.Collections;
     using UnityEngine;
     using UnityEngine.SceneManagement;
+    using Menu;
 
     public class ExitScenController : MonoBehaviour
     {

@@ -66,7 +66,7 @@ namespace Menu
         {
             // The scene load starts now and runs while the menu is shown. Activation is held back
             // until LoadGame has faded to black.
-            sceneLoader = SceneManager.LoadSceneAsync(GlobalParameters.LevelNames[LevelNameKey.MAIN_MENU]);
+            sceneLoader = SceneManager.LoadSceneAsync(GlobalParameters.LevelNames[LevelNameKey.GAME_SCENE]);
             sceneLoader.allowSceneActivation = false;
             
             GetSceneObjectByTag();

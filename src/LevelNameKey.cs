@@ -1,0 +1,4 @@
+public enum LevelNameKey
+{
+	MENU, HOW_TO_PLAY, GAME_SCENE, EXIT
+}

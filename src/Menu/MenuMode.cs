@@ -1,0 +1,7 @@
+namespace Menu
+{
+	public enum MenuMode : byte
+	{
+		GAME, INFO, TRANSIT
+	}
+}

@@ -1,0 +1,7 @@
+namespace Menu
+{
+	public enum Sound
+	{
+		THEME, MOVE_STONE
+	}
+}

@@ -1,0 +1,4 @@
+public enum PlayerPrefsKey
+{
+	PLAYERPREFS_NAME, SETTINGS_SFX, SETTINGS_MUSIC
+}
