@@ -39,12 +39,12 @@ public class ExitTests
 	public void ServiceButtonsDoTheirWork_ThenButtonsTakeClicksAgain(string _button, string _line)
 	{
 		Open();
-		Engine.Click(_button);
-		Engine.Run(0.5f);
-		Assert.Contains(_line, Engine.log);
-		Engine.Click("MENU");
-		Engine.Run(3f);
-		Assert.Equal("Menu", Engine.scene);
+		for (int pressed = 1; pressed <= 2; pressed++)
+		{
+			Engine.Click(_button);
+			Engine.Run(0.5f);
+			Assert.Equal(pressed, Engine.log.Count(line => line == _line));
+		}
 	}
 
 	[Fact]
