@@ -15,6 +15,9 @@ public class TutorialTests
 		Engine.Run(1f);
 		Assert.Equal(new Vector3(1f, 0f, 0f), Play.Position("RedStone"));
 		Assert.Equal(new Vector3(1f, 0f, 2f), Play.Position("BlueStone"));
+		// The stones arrive before the arrow's close fade ends; the open fade must still reach full.
+		Engine.Run(1f);
+		Assert.Equal(1f, Play.Get<SpriteRenderer>("HelpArrow").color.a);
 
 		Engine.Press(KeyCode.W);
 		Engine.Run(1f);

@@ -47,7 +47,7 @@ namespace HowToPlay
 				// The first hint is shown only after the fade-in, together with enabling the Next
 				// button.
 				RotateHelpArrow(steps[index]);
-				StartCoroutine(OpenHelp());
+				StartCoroutine("OpenHelp");
 			})
 				);
 		}
@@ -92,8 +92,8 @@ namespace HowToPlay
 		}
 
 		/// <summary>
-		/// StopCoroutine by string only stops coroutines started by string. These are started by
-		/// IEnumerator, so open and close can run at once.
+		/// StopCoroutine by string only stops coroutines started by string, so these are started by
+		/// name, and open and close never run at once.
 		/// </summary>
 		private IEnumerator CloseHelp()
 		{
@@ -150,7 +150,7 @@ namespace HowToPlay
 		private IEnumerator MoveStones()
 		{
 			can_move = false;
-			StartCoroutine(CloseHelp());
+			StartCoroutine("CloseHelp");
 			while (Vector3.Distance(red_stone.transform.position,red_steps[index].position) > 0.01f ||
 			      Vector3.Distance(blue_stone.transform.position,blue_steps[index].position) > 0.01f)
 			{
@@ -167,11 +167,11 @@ namespace HowToPlay
 				index++;
 				can_move = true;
 				RotateHelpArrow(steps[index]);
-				StartCoroutine(OpenHelp());
+				StartCoroutine("OpenHelp");
 			}
 			else
 			{
-				StartCoroutine(CloseHelp());
+				StartCoroutine("CloseHelp");
 				StartCoroutine(EndTutorial());
 			}
 		}

@@ -90,7 +90,7 @@ namespace Story
 			yield return new WaitForEndOfFrame();
 			sound_controller.PlayStoneMoveSound();
 
-			while(red_stone.transform.position != red_stone_target_pos && blue_stone.transform.position != blue_stone_target_pos)
+			while(red_stone.transform.position != red_stone_target_pos || blue_stone.transform.position != blue_stone_target_pos)
 			{
 				red_stone.transform.position = Vector3.MoveTowards(red_stone.transform.position,red_stone_target_pos, .7f*move_smooth_factor*Time.deltaTime);
 				blue_stone.transform.position = Vector3.MoveTowards(blue_stone.transform.position,blue_stone_target_pos, .7f*move_smooth_factor*Time.deltaTime);

@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -117,8 +118,18 @@ namespace UnityEngine
 		/// <summary>Runs the routine at once up to its first yield; the frames resume it.</summary>
 		public void StartCoroutine(IEnumerator routine) { Engine.Step(new Engine.Routine { owner = this, body = routine }); }
 
-		/// <summary>Ends only routines started by that name; the scripts start none by name, so none ends.</summary>
-		public void StopCoroutine(string methodName) { }
+		/// <summary>Starts the named method of this behaviour as a routine that StopCoroutine can end by that name.</summary>
+		public void StartCoroutine(string methodName)
+		{
+			MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			Engine.Step(new Engine.Routine { owner = this, name = methodName, body = (IEnumerator)method.Invoke(this, null) });
+		}
+
+		/// <summary>Ends only routines started by that name.</summary>
+		public void StopCoroutine(string methodName)
+		{
+			foreach (Engine.Routine routine in Engine.routines.Where(r => r.owner == this && r.name == methodName)) routine.done = true;
+		}
 
 		public void StopAllCoroutines()
 		{
