@@ -45,11 +45,11 @@ namespace Exit
             // otherwise hit a null field.
             this.GetSceneObjectByTag();
             this.sound_controller.Switch(GlobalParameters.SoundState);
-            foreach (Button3D ld in this.all_buttons)
+            foreach (Button3D button in this.all_buttons)
             {
-                ld.clickButton += new EventHandler<EventArgs>(this.HandleButtonClickEvent);
-                ld.eventInput += new EventHandler<InputEventArgs>(this.HandleInputEvent);
-                ld.Enable();
+                button.clickButton += this.HandleButtonClickEvent;
+                button.eventInput += this.HandleInputEvent;
+                button.Enable();
             }
             // Each door slides 10 units outward along x.
             this.left_side_target = new Vector3(this.left_side.position.x - 10f, this.left_side.position.y, this.left_side.position.z);
@@ -63,7 +63,7 @@ namespace Exit
                 this.black_screen.color = color;
                 yield return new WaitForEndOfFrame();
             }
-            this.ChangeExitState(0);
+            this.ChangeExitState((byte) SceneState.ACTIVE);
         }
 
         private IEnumerator LoadMenu()
@@ -139,17 +139,17 @@ namespace Exit
         private void ActionRate()
         {
             // The callback lets the rate controller change the scene state when it finishes.
-            this.rate_controller.Rate(0, new Action<byte>(this.ChangeExitState));
+            this.rate_controller.Rate((byte) SceneState.ACTIVE, this.ChangeExitState);
         }
 
         private void ActionLeaderboard()
         {
-            this.leaderboard_controller.ShowLedaerboard(0, new Action<byte>(this.ChangeExitState));
+            this.leaderboard_controller.ShowLedaerboard((byte) SceneState.ACTIVE, this.ChangeExitState);
         }
 
         private void ActionFacebook()
         {
-            this.facebook_controller.OpenFacebook(0, new Action<byte>(this.ChangeExitState));
+            this.facebook_controller.OpenFacebook((byte) SceneState.ACTIVE, this.ChangeExitState);
         }
 
         private void GetSceneObjectByTag()
@@ -162,12 +162,12 @@ namespace Exit
 
         private void HandleButtonClickEvent(object sender, EventArgs args)
         {
-            // Clicks count only after the fade-in has set the state to 0. The first accepted click
-            // sets state 1, so later clicks pass this check again only if something calls
-            // ChangeExitState(0).
+            // Clicks count only after the fade-in has set the state to ACTIVE. The first accepted
+            // click sets TRANSIT, so later clicks pass this check again only if something calls
+            // ChangeExitState with ACTIVE.
             if (this.scene_state != SceneState.TRANSIT)
             {
-                this.ChangeExitState(1);
+                this.ChangeExitState((byte) SceneState.TRANSIT);
                 Button3D item = sender as Button3D;
                 if (item != null)
                 {
