@@ -98,32 +98,32 @@ namespace HowToPlay
 		private IEnumerator CloseHelp()
 		{
 			StopCoroutine("OpenHelp");
-			Color black_screen_color = directionHelpArrow.color;
+			Color help_arrow_color = directionHelpArrow.color;
 			while (directionHelpArrow.color.a > 0.01f)
 			{
-				black_screen_color = directionHelpArrow.color;
-				black_screen_color.a = Mathf.Lerp(black_screen_color.a, 0, Time.deltaTime * helpCloseSpeed);
-				directionHelpArrow.color = black_screen_color;
+				help_arrow_color = directionHelpArrow.color;
+				help_arrow_color.a = Mathf.Lerp(help_arrow_color.a, 0, Time.deltaTime * helpCloseSpeed);
+				directionHelpArrow.color = help_arrow_color;
 				yield return new WaitForEndOfFrame();
 			}
 			// Snaps to exact zero, because the lerp only approaches it.
-			black_screen_color.a = 0;
-			directionHelpArrow.color = black_screen_color;
+			help_arrow_color.a = 0;
+			directionHelpArrow.color = help_arrow_color;
 		}
 
 		private IEnumerator OpenHelp()
 		{
 			StopCoroutine("CloseHelp");
-			Color black_screen_color = directionHelpArrow.color;
+			Color help_arrow_color = directionHelpArrow.color;
 			while (directionHelpArrow.color.a < 0.99f)
 			{
-				black_screen_color = directionHelpArrow.color;
-				black_screen_color.a = Mathf.Lerp(black_screen_color.a, 1, Time.deltaTime * helpOpenSpeed);
-				directionHelpArrow.color = black_screen_color;
+				help_arrow_color = directionHelpArrow.color;
+				help_arrow_color.a = Mathf.Lerp(help_arrow_color.a, 1, Time.deltaTime * helpOpenSpeed);
+				directionHelpArrow.color = help_arrow_color;
 				yield return new WaitForEndOfFrame();
 			}
-			black_screen_color.a = 1;
-			directionHelpArrow.color = black_screen_color;
+			help_arrow_color.a = 1;
+			directionHelpArrow.color = help_arrow_color;
 		}
 
 		/// <summary>

@@ -107,19 +107,19 @@ namespace Story
 			// full logo fades in about one second.
 			while(red_stone.transform.FindChild("LOGO").GetComponent<SpriteRenderer>().color.a>.05f)
 			{
-				Color temp_ret_logo =red_stone.transform.FindChild("LOGO").GetComponent<SpriteRenderer>().color;
+				Color temp_red_logo =red_stone.transform.FindChild("LOGO").GetComponent<SpriteRenderer>().color;
 				Color temp_blue_logo =blue_stone.transform.FindChild("LOGO").GetComponent<SpriteRenderer>().color;
-				Color temp_ret_logo_shine =red_stone.transform.FindChild("LOGO_SHINE").GetComponent<SpriteRenderer>().color;
+				Color temp_red_logo_shine =red_stone.transform.FindChild("LOGO_SHINE").GetComponent<SpriteRenderer>().color;
 				Color temp_blue_logo_shine =blue_stone.transform.FindChild("LOGO_SHINE").GetComponent<SpriteRenderer>().color;
-				temp_ret_logo.a-=Time.deltaTime;
+				temp_red_logo.a-=Time.deltaTime;
 				temp_blue_logo.a-=Time.deltaTime;
 				// Shine mirrors the logo: logo alpha 0.3 gives shine 0.7, so the glow rises as the
 				// logo fades.
-				temp_ret_logo_shine.a=1-temp_ret_logo.a;
+				temp_red_logo_shine.a=1-temp_red_logo.a;
 				temp_blue_logo_shine.a=1-temp_blue_logo.a;
-				red_stone.transform.FindChild("LOGO").GetComponent<SpriteRenderer>().color = temp_ret_logo;
+				red_stone.transform.FindChild("LOGO").GetComponent<SpriteRenderer>().color = temp_red_logo;
 				blue_stone.transform.FindChild("LOGO").GetComponent<SpriteRenderer>().color = temp_blue_logo;
-				red_stone.transform.FindChild("LOGO_SHINE").GetComponent<SpriteRenderer>().color = temp_ret_logo_shine;
+				red_stone.transform.FindChild("LOGO_SHINE").GetComponent<SpriteRenderer>().color = temp_red_logo_shine;
 				blue_stone.transform.FindChild("LOGO_SHINE").GetComponent<SpriteRenderer>().color = temp_blue_logo_shine;
 				yield return new WaitForEndOfFrame();
 			}
